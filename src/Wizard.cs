@@ -83,6 +83,8 @@ namespace WizardControl
    // This call is required by the Windows.Forms Designer.
    if ( !this.DesignMode )
     InitializeComponent();
+   userInputWndTitle = title;
+   this.Text = title;
   }
 
   #endregion
@@ -398,7 +400,7 @@ namespace WizardControl
      if ( !ProcessWizard( ) )
       Close();
     }
-    else
+    else if ( nextPage < steps.Count )
     {
      step nextStep = (step)steps[nextPage];
 
@@ -470,12 +472,9 @@ namespace WizardControl
      // Decrement keeps previousPage one below the new currentPage; reaching -1 means the first
      // page.
      previousPage--;
-     if ( previousPage == -1 )
-      this.EnableWizardButtons(0,false);
-
     }
    }
-   Back.Enabled = true;
+   Back.Enabled = previousPage != -1;
   }
   protected virtual bool ProcessWizard()
   {

@@ -101,6 +101,31 @@ namespace WizardControl.Tests
 				Assert.Equal("Next", w.FinishText);
 				w.Press("Back");
 				Assert.Equal("one", w.Page);
+				Assert.False(w.Find("Back").Enabled);
+			}
+		}
+
+		[Fact]
+		public void NextOnASingleStepSwitchesToFinishWithoutMoving()
+		{
+			using (TestWizard w = Shown(new TestStep("one")))
+			{
+				w.Press("NextFinish");
+				Assert.Equal("one", w.Page);
+				Assert.Equal("Finish", w.FinishText);
+			}
+		}
+
+		[Fact]
+		public void ChangeWindowTitleBuildsOnTheConstructorsTitle()
+		{
+			using (Wizard w = new Wizard("Import", "caption"))
+			{
+				Assert.Equal("Import", w.Text);
+				w.ChangeWindowTitle("Source");
+				Assert.Equal("Import - Source", w.Text);
+				w.ChangeWindowTitle("");
+				Assert.Equal("Import", w.Text);
 			}
 		}
 
