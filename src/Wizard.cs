@@ -393,12 +393,14 @@ namespace WizardControl
     // this branch.
     if ( "Finish" == FinishText )
     {
-     currentStep.OnSetInActive(true);
-     mainPanel.Controls[mainPanel.Controls.IndexOf((step)steps[currentPage])].Hide( );
-     // ProcessWizard returning false closes the form; returning true leaves it open on the hidden
-     // last step.
-     if ( !ProcessWizard( ) )
-      Close();
+     if ( currentStep.OnSetInActive(true) )
+     {
+      mainPanel.Controls[mainPanel.Controls.IndexOf((step)steps[currentPage])].Hide( );
+      // ProcessWizard returning false closes the form; returning true leaves it open on the hidden
+      // last step.
+      if ( !ProcessWizard( ) )
+       Close();
+     }
     }
     else if ( nextPage < steps.Count )
     {
@@ -424,8 +426,8 @@ namespace WizardControl
     if ( nextPage == steps.Count )
     {
      FinishText = "Finish";
-    }else
-     if ( previousPage >= 0 && Back.Enabled == false )
+    }
+    if ( previousPage >= 0 && Back.Enabled == false )
      this.EnableWizardButtons(0,true);
    }
    // In Finish mode the button stays disabled after a click, which prevents running ProcessWizard
@@ -458,7 +460,10 @@ namespace WizardControl
     if ( currentStep.OnSetInActive(false))
     {
      if ( FinishText == "Finish" )
-      FinishText = "Next";
+     {
+      FinishText = "Next >";
+      NextFinish.Enabled = true;
+     }
      mainPanel.Controls[mainPanel.Controls.IndexOf((step)steps[currentPage])].Hide( );
      mainPanel.Controls[mainPanel.Controls.IndexOf((step)steps[previousPage])].Show( );
      StepNameLabel.Text = previousStep.StepName;

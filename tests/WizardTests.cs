@@ -98,7 +98,8 @@ namespace WizardControl.Tests
 				w.Press("Back");
 				Assert.Equal("two", w.Page);
 				Assert.Equal(2, two.Activated);
-				Assert.Equal("Next", w.FinishText);
+				Assert.Equal("Next >", w.FinishText);
+				Assert.True(w.Find("NextFinish").Enabled);
 				w.Press("Back");
 				Assert.Equal("one", w.Page);
 				Assert.False(w.Find("Back").Enabled);
@@ -134,10 +135,17 @@ namespace WizardControl.Tests
 		[InlineData(true)]
 		public void FinishProcessesAndClosesUnlessProcessWizardSaysTrue(bool keepOpen)
 		{
-			using (TestWizard w = Shown(new TestStep("one"), new TestStep("two")))
+			TestStep two = new TestStep("two") { CanLeave = false };
+			using (TestWizard w = Shown(new TestStep("one"), two))
 			{
 				w.KeepOpen = keepOpen;
 				w.Press("NextFinish");
+				Assert.True(w.Find("Back").Enabled);
+				w.EnableWizardButtons(1, true);
+				w.Press("NextFinish");
+				Assert.Equal(0, w.Processed);
+				Assert.True(two.Visible);
+				two.CanLeave = true;
 				w.EnableWizardButtons(1, true);
 				w.Press("NextFinish");
 				Assert.Equal(1, w.Processed);
