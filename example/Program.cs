@@ -27,9 +27,9 @@ namespace WizardExample
 
 		public override string StepDescription { get { return "Type the " + name.ToLower() + "."; } }
 
-		public override bool OnSetInActive(bool sender)
+		public override bool OnSetInActive(bool forward)
 		{
-			return !sender || Field.Text.Length > 0;
+			return !forward || Field.Text.Length > 0;
 		}
 
 		private void Field_TextChanged(object sender, EventArgs e)

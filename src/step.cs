@@ -72,11 +72,11 @@ namespace WizardControl
 		}
 
 		/// <summary>
-		/// The flag is true when leaving by Next or Finish and false when leaving by Back.
+		/// forward is true when leaving by Next or Finish and false when leaving by Back.
 		/// Returning false keeps the wizard on this step, so this default blocks all navigation
 		/// until overridden.
 		/// </summary>
-		public virtual bool OnSetInActive(bool sender)
+		public virtual bool OnSetInActive(bool forward)
 		{
 			return false;
 		}

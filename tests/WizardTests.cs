@@ -19,7 +19,7 @@ namespace WizardControl.Tests
 		public override string StepName { get { return name; } }
 		public override string StepDescription { get { return name + " description"; } }
 		public override bool OnSetActive() { Activated++; return true; }
-		public override bool OnSetInActive(bool sender) { return CanLeave; }
+		public override bool OnSetInActive(bool forward) { return CanLeave; }
 	}
 
 	public class TestWizard : Wizard
