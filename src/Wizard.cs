@@ -395,7 +395,7 @@ namespace WizardControl
     {
      if ( currentStep.OnSetInActive(true) )
      {
-      mainPanel.Controls[mainPanel.Controls.IndexOf((step)steps[currentPage])].Hide( );
+      mainPanel.Controls[mainPanel.Controls.IndexOf(currentStep)].Hide( );
       // ProcessWizard returning false closes the form; returning true leaves it open on the hidden
       // last step.
       if ( !ProcessWizard( ) )
@@ -408,10 +408,10 @@ namespace WizardControl
 
      if ( currentStep.OnSetInActive(true))
      {
-      mainPanel.Controls[mainPanel.Controls.IndexOf((step)steps[currentPage])].Hide( );
+      mainPanel.Controls[mainPanel.Controls.IndexOf(currentStep)].Hide( );
       StepNameLabel.Text = nextStep.StepName;
       StepDescriptionLabel.Text = nextStep.StepDescription;
-      mainPanel.Controls[mainPanel.Controls.IndexOf((step)steps[nextPage])].Show( );
+      mainPanel.Controls[mainPanel.Controls.IndexOf(nextStep)].Show( );
       StepNameLabel.Refresh( );
       StepDescriptionLabel.Refresh( );
       nextStep.OnSetActive();
@@ -464,8 +464,8 @@ namespace WizardControl
       FinishText = "Next >";
       NextFinish.Enabled = true;
      }
-     mainPanel.Controls[mainPanel.Controls.IndexOf((step)steps[currentPage])].Hide( );
-     mainPanel.Controls[mainPanel.Controls.IndexOf((step)steps[previousPage])].Show( );
+     mainPanel.Controls[mainPanel.Controls.IndexOf(currentStep)].Hide( );
+     mainPanel.Controls[mainPanel.Controls.IndexOf(previousStep)].Show( );
      StepNameLabel.Text = previousStep.StepName;
      StepDescriptionLabel.Text = previousStep.StepDescription;
      StepNameLabel.Refresh( );
